@@ -1,8 +1,6 @@
 using AspxWebSite.Tool;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Ink;
-using System.Windows.Media.Animation;
 using Microsoft.Phone.Controls;
 
 namespace AspxWebSite

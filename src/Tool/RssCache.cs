@@ -25,8 +25,8 @@ namespace AspxWebSite.Tool
                 IsolatedStorageFileStream isotream = new IsolatedStorageFileStream(fileName, FileMode.Create, store);
                 StreamWriter writer = new StreamWriter(isotream);
                 doc.Save(writer);
-                isotream.Dispose();
                 writer.Dispose();
+                isotream.Dispose();
             }
         }
         public static bool IsExist()

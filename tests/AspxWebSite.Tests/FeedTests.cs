@@ -1,0 +1,84 @@
+using System;
+using System.IO.IsolatedStorage;
+using System.Threading;
+using AspxWebSite.Converter;
+using AspxWebSite.Tool;
+using Xunit;
+
+namespace AspxWebSite.Tests
+{
+    public class FeedTests
+    {
+        private static void AssertFirstEntry(CodeModel code)
+        {
+            Assert.Equal(1, code.Counter);
+            Assert.Equal("TinyBlog 个人博客系统源码", code.Title);
+            Assert.Equal("http://www.codesite.example/code/TinyBlog/", code.Url);
+            Assert.Equal("2012-05-18T09:30:00+08:00", code.PublishTime);
+            Assert.StartsWith("    TinyBlog 是一个基于 ASP.NET", code.Summary);
+            Assert.Equal("TinyBlog", code.EnID);
+        }
+
+        [Fact]
+        public void LoadDataFillsCodesAndSavesTheFeedThatReadCacheAppends()
+        {
+            using (var store = IsolatedStorageFile.GetUserStoreForApplication())
+                if (store.FileExists("Rss.xml")) store.DeleteFile("Rss.xml");
+            var model = new CodeViewModel();
+            Assert.False(RssCache.IsExist());
+            Assert.ThrowsAny<Exception>(() => model.ReadCache());
+
+            var loads = 0;
+            model.DataLoaded += () => loads++;
+            for (var load = 1; load <= 2; load++)
+            {
+                Phone.Run(() => { model.LoadData(); return 0; });
+                Phone.WaitFor(() => loads == load);
+                Assert.Equal(3, model.Codes.Count);
+            }
+            AssertFirstEntry(model.Codes[0]);
+            Assert.Equal(3, model.Codes[2].Counter);
+            Assert.Equal("    一个使用 Session 保存商品的简单购物车示例。", model.Codes[1].Summary);
+
+            Assert.True(RssCache.IsExist());
+            model.ReadCache();
+            Assert.Equal(6, model.Codes.Count);
+            AssertFirstEntry(model.Codes[3]);
+        }
+
+        [Fact]
+        public void FlightModeShowsTheMessageAndFetchesNothing()
+        {
+            Environment.SetEnvironmentVariable("PHONE_NETWORK", "None");
+            var model = new CodeViewModel();
+            Environment.SetEnvironmentVariable("PHONE_NETWORK", null);
+            var loaded = false;
+            model.DataLoaded += () => loaded = true;
+
+            Assert.False(model.IsNetworkAvailable);
+            Assert.Equal("[message box] 网络不可用～", Phone.Printed(() => { model.LoadData(); return 0; }).Trim());
+            Thread.Sleep(500);
+            Assert.False(loaded);
+            Assert.Empty(model.Codes);
+        }
+
+        [Fact]
+        public void NetCheckCountsWiredWirelessAndMobileTypesOnly()
+        {
+            foreach (var (type, available) in new[] { ("Ethernet", true), ("Wireless80211", true), ("MobileBroadbandGsm", true), ("None", false), ("Loopback", false), ("Unknown", false) })
+            {
+                Environment.SetEnvironmentVariable("PHONE_NETWORK", type);
+                Assert.Equal(available, NetCheck.IsAvailalbe());
+            }
+            Environment.SetEnvironmentVariable("PHONE_NETWORK", null);
+        }
+
+        [Fact]
+        public void StringTruncateCutsOnlyPastOneHundredCharacters()
+        {
+            var truncate = new StringTruncate();
+            Assert.Equal(new string('a', 100) + "...", truncate.Convert(new string('a', 101), typeof(string), null, null));
+            Assert.Equal(new string('a', 100), truncate.Convert(new string('a', 100), typeof(string), null, null));
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Windows.Threading;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace AspxWebSite.Tests
+{
+    // The site stand-in on the sample feed, reached as the phone's HTTP proxy, and ways onto the UI thread.
+    internal static class Phone
+    {
+        [ModuleInitializer]
+        internal static void StartSite()
+        {
+            var port = CodeSite.Site.Start(Path.Combine(AppContext.BaseDirectory, "feed.xml"), 0);
+            Environment.SetEnvironmentVariable("HTTP_PROXY", "http://127.0.0.1:" + port);
+        }
+
+        public static T Run<T>(Func<T> f) => Dispatcher.UI.Invoke(f);
+
+        public static void WaitFor(Func<bool> condition)
+        {
+            for (var i = 0; i < 200 && !Run(condition); i++) Thread.Sleep(50);
+            Assert.True(Run(condition));
+        }
+
+        // What the phone printed (message boxes, launched tasks) while f ran on the UI thread.
+        public static string Printed(Func<object> f)
+        {
+            var printed = new StringWriter();
+            var console = Console.Out;
+            Console.SetOut(printed);
+            try { Run(f); }
+            finally { Console.SetOut(console); }
+            return printed.ToString();
+        }
+    }
+}
