@@ -85,7 +85,7 @@ namespace System.Windows
             set { dataContext = value; Refresh(); }
         }
 
-        public void Add(FrameworkElement child)
+        internal void Add(FrameworkElement child)
         {
             child.Parent = this;
             Children.Add(child);
@@ -95,7 +95,7 @@ namespace System.Windows
         public object FindName(string name) =>
             Name == name ? this : Children.Select(c => c.FindName(name)).FirstOrDefault(found => found != null);
 
-        public void RaiseLoaded() => Loaded?.Invoke(this, new RoutedEventArgs());
+        internal void RaiseLoaded() => Loaded?.Invoke(this, new RoutedEventArgs());
 
         internal void Bind(PropertyInfo target, Binding binding) => bindings.Add(() =>
         {

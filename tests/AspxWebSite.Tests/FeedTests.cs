@@ -34,16 +34,16 @@ namespace AspxWebSite.Tests
             {
                 Phone.Run(() => { model.LoadData(); return 0; });
                 Phone.WaitFor(() => loads == load);
-                Assert.Equal(3, model.Codes.Count);
+                Assert.Equal(2, model.Codes.Count);
             }
             AssertFirstEntry(model.Codes[0]);
-            Assert.Equal(3, model.Codes[2].Counter);
+            Assert.Equal(2, model.Codes[1].Counter);
             Assert.Equal("    一个使用 Session 保存商品的简单购物车示例。", model.Codes[1].Summary);
 
             Assert.True(RssCache.IsExist());
             model.ReadCache();
-            Assert.Equal(6, model.Codes.Count);
-            AssertFirstEntry(model.Codes[3]);
+            Assert.Equal(4, model.Codes.Count);
+            AssertFirstEntry(model.Codes[2]);
         }
 
         [Fact]

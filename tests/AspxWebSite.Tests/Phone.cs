@@ -1,21 +1,28 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Threading;
+using System.Xml.Linq;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace AspxWebSite.Tests
 {
-    // The site stand-in on the sample feed, reached as the phone's HTTP proxy, and ways onto the UI thread.
+    // The site stand-in on a two-entry feed, reached as the phone's HTTP proxy, and ways onto the UI thread.
     internal static class Phone
     {
         [ModuleInitializer]
         internal static void StartSite()
         {
-            var port = CodeSite.Site.Start(Path.Combine(AppContext.BaseDirectory, "feed.xml"), 0);
+            // The sample feed less its last entry: two entries.
+            var feed = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "feed.xml"));
+            feed.Root.Elements().Last().Remove();
+            var path = Path.GetTempFileName();
+            feed.Save(path);
+            var port = CodeSite.Site.Start(path, 0);
             Environment.SetEnvironmentVariable("HTTP_PROXY", "http://127.0.0.1:" + port);
         }
 

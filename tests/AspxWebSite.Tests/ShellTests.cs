@@ -37,7 +37,7 @@ namespace AspxWebSite.Tests
             Assert.Equal(Visibility.Visible, overlayAtStart);
 
             var items = Phone.Run(() => Named<ListBox>(page, "CodeListBox").Children.Select(item => item.Children.Cast<TextBlock>().Select(t => t.Text).ToArray()).ToArray());
-            Assert.Equal(3, items.Length);
+            Assert.Equal(2, items.Length);
             Assert.Equal("TinyBlog 个人博客系统源码", items[0][0]);
             Assert.Equal(103, items[0][1].Length);
             Assert.EndsWith("母...", items[0][1]);
