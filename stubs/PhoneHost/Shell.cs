@@ -51,8 +51,9 @@ namespace PhoneHost
                     Print(page, "");
                     break;
                 case "select":
-                    var list = page.Children.SelectMany(Descendants).OfType<ListBox>().First();
-                    if (int.Parse(argument) < list.Children.Count) list.SelectedIndex = int.Parse(argument);
+                    var list = Descendants(page).OfType<ListBox>().First();
+                    var index = int.Parse(argument);
+                    if (index < list.Children.Count) list.SelectedIndex = index;
                     else Console.WriteLine("no item " + argument);
                     break;
                 case "tap":

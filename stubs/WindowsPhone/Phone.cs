@@ -163,10 +163,12 @@ namespace Microsoft.Phone.Net.NetworkInformation
         {
             get
             {
-                var machine = System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces()
-                    .FirstOrDefault(n => n.OperationalStatus == System.Net.NetworkInformation.OperationalStatus.Up
-                        && n.NetworkInterfaceType != System.Net.NetworkInformation.NetworkInterfaceType.Loopback);
-                var name = Environment.GetEnvironmentVariable("PHONE_NETWORK") ?? machine?.NetworkInterfaceType.ToString() ?? "None";
+                var name = Environment.GetEnvironmentVariable("PHONE_NETWORK")
+                    ?? System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces()
+                        .FirstOrDefault(n => n.OperationalStatus == System.Net.NetworkInformation.OperationalStatus.Up
+                            && n.NetworkInterfaceType != System.Net.NetworkInformation.NetworkInterfaceType.Loopback)
+                        ?.NetworkInterfaceType.ToString()
+                    ?? "None";
                 return Enum.TryParse(name, out NetworkInterfaceType type) ? type : NetworkInterfaceType.Unknown;
             }
         }

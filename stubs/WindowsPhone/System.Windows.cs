@@ -110,7 +110,7 @@ namespace System.Windows
         private void Refresh()
         {
             bindings.ForEach(evaluate => evaluate());
-            Children.ToList().ForEach(c => c.Refresh());
+            Children.ForEach(c => c.Refresh());
         }
     }
 
