@@ -35,7 +35,7 @@ namespace PhoneHost
                 var closing = Dispatcher.UI.Invoke(() => Touch(app, words[0], words.ElementAtOrDefault(1)));
                 if (closing) break;
             }
-            Dispatcher.UI.Invoke(() => { Service.Close(); return 0; });
+            Dispatcher.UI.Invoke(() => Service.Close());
         }
 
         private static PhoneApplicationService Service =>

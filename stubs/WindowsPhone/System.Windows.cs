@@ -213,6 +213,8 @@ namespace System.Windows.Threading
 
         public override void Post(SendOrPostCallback d, object state) => BeginInvoke(() => d(state));
 
+        public void Invoke(Action a) => Invoke(() => { a(); return 0; });
+
         // Runs f on the UI thread and waits for its result: the shell's way in.
         public T Invoke<T>(Func<T> f)
         {

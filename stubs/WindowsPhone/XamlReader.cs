@@ -37,12 +37,13 @@ namespace System.Windows
                     continue;
                 }
                 var ev = type.GetEvent(name);
+                var property = type.GetProperty(name);
                 if (ev != null)
                     ev.AddEventHandler(target, Delegate.CreateDelegate(ev.EventHandlerType, root, attribute.Value));
                 else if (attribute.Value.StartsWith("{Binding"))
-                    ((FrameworkElement)target).Bind(type.GetProperty(name), ParseBinding(attribute.Value, root));
+                    ((FrameworkElement)target).Bind(property, ParseBinding(attribute.Value, root));
                 else
-                    type.GetProperty(name).SetValue(target, To(attribute.Value, type.GetProperty(name).PropertyType));
+                    property.SetValue(target, To(attribute.Value, property.PropertyType));
             }
             foreach (var child in element.Elements())
             {

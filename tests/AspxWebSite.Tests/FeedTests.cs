@@ -3,6 +3,7 @@ using System.IO.IsolatedStorage;
 using System.Threading;
 using AspxWebSite.Converter;
 using AspxWebSite.Tool;
+using System.Windows.Threading;
 using Xunit;
 
 namespace AspxWebSite.Tests
@@ -32,7 +33,7 @@ namespace AspxWebSite.Tests
             model.DataLoaded += () => loads++;
             for (var load = 1; load <= 2; load++)
             {
-                Phone.Run(() => { model.LoadData(); return 0; });
+                Dispatcher.UI.Invoke(() => model.LoadData());
                 Phone.WaitFor(() => loads == load);
                 Assert.Equal(2, model.Codes.Count);
             }
@@ -56,7 +57,7 @@ namespace AspxWebSite.Tests
             model.DataLoaded += () => loaded = true;
 
             Assert.False(model.IsNetworkAvailable);
-            Assert.Equal("[message box] 网络不可用～", Phone.Printed(() => { model.LoadData(); return 0; }).Trim());
+            Assert.Equal("[message box] 网络不可用～", Phone.Printed(() => model.LoadData()).Trim());
             Thread.Sleep(500);
             Assert.False(loaded);
             Assert.Empty(model.Codes);

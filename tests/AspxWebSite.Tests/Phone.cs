@@ -26,21 +26,19 @@ namespace AspxWebSite.Tests
             Environment.SetEnvironmentVariable("HTTP_PROXY", "http://127.0.0.1:" + port);
         }
 
-        public static T Run<T>(Func<T> f) => Dispatcher.UI.Invoke(f);
-
         public static void WaitFor(Func<bool> condition)
         {
-            for (var i = 0; i < 200 && !Run(condition); i++) Thread.Sleep(50);
-            Assert.True(Run(condition));
+            for (var i = 0; i < 200 && !Dispatcher.UI.Invoke(condition); i++) Thread.Sleep(50);
+            Assert.True(Dispatcher.UI.Invoke(condition));
         }
 
-        // What the phone printed (message boxes, launched tasks) while f ran on the UI thread.
-        public static string Printed(Func<object> f)
+        // What the phone printed (message boxes, launched tasks) while a ran on the UI thread.
+        public static string Printed(Action a)
         {
             var printed = new StringWriter();
             var console = Console.Out;
             Console.SetOut(printed);
-            try { Run(f); }
+            try { Dispatcher.UI.Invoke(a); }
             finally { Console.SetOut(console); }
             return printed.ToString();
         }

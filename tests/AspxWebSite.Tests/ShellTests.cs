@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Phone.Controls;
 using PhoneHost;
+using System.Windows.Threading;
 using Xunit;
 
 namespace AspxWebSite.Tests
@@ -17,7 +18,7 @@ namespace AspxWebSite.Tests
         private static (App App, PanoramaPage1 Page) Started(out Visibility overlayAtStart)
         {
             var shown = Visibility.Collapsed;
-            var app = Phone.Run(() =>
+            var app = Dispatcher.UI.Invoke(() =>
             {
                 var started = Shell.Start();
                 shown = Named<UIElement>(started.RootFrame.Children.Single(), "progressOverlay").Visibility;
@@ -36,7 +37,7 @@ namespace AspxWebSite.Tests
             Assert.Same(app.RootFrame, app.RootVisual);
             Assert.Equal(Visibility.Visible, overlayAtStart);
 
-            var items = Phone.Run(() => Named<ListBox>(page, "CodeListBox").Children.Select(item => item.Children.Cast<TextBlock>().Select(t => t.Text).ToArray()).ToArray());
+            var items = Dispatcher.UI.Invoke(() => Named<ListBox>(page, "CodeListBox").Children.Select(item => item.Children.Cast<TextBlock>().Select(t => t.Text).ToArray()).ToArray());
             Assert.Equal(2, items.Length);
             Assert.Equal("TinyBlog 个人博客系统源码", items[0][0]);
             Assert.Equal(103, items[0][1].Length);
@@ -49,14 +50,14 @@ namespace AspxWebSite.Tests
         {
             var (app, page) = Started(out _);
             var list = Named<ListBox>(page, "CodeListBox");
-            var view = (ViewCode)Phone.Run(() => { list.SelectedIndex = 1; return app.RootFrame.Children.Single(); });
+            var view = (ViewCode)Dispatcher.UI.Invoke(() => { list.SelectedIndex = 1; return app.RootFrame.Children.Single(); });
             Assert.Equal(new Uri("http://www.codesite.example/code/ShopCart/"), Named<WebBrowser>(view, "WebBro").Source);
             Assert.Equal(-1, list.SelectedIndex);
 
-            Phone.Run(() => { app.RootFrame.GoBack(); return 0; });
+            Dispatcher.UI.Invoke(() => app.RootFrame.GoBack());
             Assert.Same(page, app.RootFrame.Children.Single());
 
-            var bare = (ViewCode)Phone.Run(() => { app.RootFrame.Navigate(new Uri("/ViewCode.xaml", UriKind.Relative)); return app.RootFrame.Children.Single(); });
+            var bare = (ViewCode)Dispatcher.UI.Invoke(() => { app.RootFrame.Navigate(new Uri("/ViewCode.xaml", UriKind.Relative)); return app.RootFrame.Children.Single(); });
             Assert.Null(bare.DataContext);
         }
 
@@ -64,9 +65,9 @@ namespace AspxWebSite.Tests
         public void TappingTheLinksOpensWeiboTheWebsiteAndThePhoneLine()
         {
             var (_, page) = Started(out _);
-            Assert.Equal("[browser] http://weibo.com/codesite", Phone.Printed(() => { Named<UIElement>(page, "txtWeibo").RaiseTap(); return 0; }).Trim());
-            Assert.Equal("[browser] http://www.codesite.example", Phone.Printed(() => { Named<UIElement>(page, "txtWeb").RaiseTap(); return 0; }).Trim());
-            Assert.Equal("[call] CodeSite 4000000000", Phone.Printed(() => { Named<UIElement>(page, "txtTel").RaiseTap(); return 0; }).Trim());
+            Assert.Equal("[browser] http://weibo.com/codesite", Phone.Printed(() => Named<UIElement>(page, "txtWeibo").RaiseTap()).Trim());
+            Assert.Equal("[browser] http://www.codesite.example", Phone.Printed(() => Named<UIElement>(page, "txtWeb").RaiseTap()).Trim());
+            Assert.Equal("[call] CodeSite 4000000000", Phone.Printed(() => Named<UIElement>(page, "txtTel").RaiseTap()).Trim());
         }
     }
 }
