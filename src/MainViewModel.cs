@@ -140,8 +140,7 @@ namespace AspxWebSite
     {
         private const string rssUrl = "http://www.codesite.example/rss";
         /// <summary>
-        /// Checked once, when the view model is created; later changes in connectivity are not seen
-        /// by this field.
+        /// Checked when the view model is created and again by each LoadData.
         /// </summary>
         public bool IsNetworkAvailable = NetCheck.IsAvailalbe();
         public CodeViewModel()
@@ -157,6 +156,7 @@ namespace AspxWebSite
         /// </summary>
         public void LoadData()
         {
+            IsNetworkAvailable = NetCheck.IsAvailalbe();
             if (IsNetworkAvailable)
             {
                 WebClient wc = new WebClient();
@@ -200,9 +200,14 @@ namespace AspxWebSite
         {
             XDocument doc = new XDocument();
             RssCache cache = new RssCache();
+            // A failed download leaves the list as it was.
+            if (e.Error != null)
+            {
+                MessageBox.Show("网络不可用～");
+                return;
+            }
             // Removing the Atom default namespace lets Descendants("entry") and Element(...) match
-            // by plain names; without it they find nothing. e.Result throws if the download
-            // failed.
+            // by plain names; without it they find nothing.
             cache.Save(e.Result.Replace("xmlns=\"http://www.w3.org/2005/Atom\"", ""));
             doc = cache.ReadXML();
             var index = 0;

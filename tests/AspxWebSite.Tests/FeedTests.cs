@@ -1,5 +1,7 @@
 using System;
 using System.IO.IsolatedStorage;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using AspxWebSite.Converter;
 using AspxWebSite.Tool;
@@ -48,19 +50,34 @@ namespace AspxWebSite.Tests
         }
 
         [Fact]
-        public void FlightModeShowsTheMessageAndFetchesNothing()
+        public void FlightModeOrAFailedDownloadShowsTheMessageAndTheNextLoadFetches()
         {
             Environment.SetEnvironmentVariable("PHONE_NETWORK", "None");
             var model = new CodeViewModel();
-            Environment.SetEnvironmentVariable("PHONE_NETWORK", null);
-            var loaded = false;
-            model.DataLoaded += () => loaded = true;
+            var loads = 0;
+            model.DataLoaded += () => loads++;
 
             Assert.False(model.IsNetworkAvailable);
             Assert.Equal("[message box] 网络不可用～", Phone.Printed(() => model.LoadData()).Trim());
+            Environment.SetEnvironmentVariable("PHONE_NETWORK", null);
             Thread.Sleep(500);
-            Assert.False(loaded);
+            Assert.Equal(0, loads);
+
+            // The site unreachable: the proxy on a closed port.
+            var proxy = WebRequest.DefaultWebProxy;
+            var closed = new TcpListener(IPAddress.Loopback, 0);
+            closed.Start();
+            var port = ((IPEndPoint)closed.LocalEndpoint).Port;
+            closed.Stop();
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
+            try { Assert.Equal("[message box] 网络不可用～", Phone.Printed(() => model.LoadData(), true).Trim()); }
+            finally { WebRequest.DefaultWebProxy = proxy; }
+            Assert.Equal(0, loads);
             Assert.Empty(model.Codes);
+
+            Dispatcher.UI.Invoke(() => model.LoadData());
+            Phone.WaitFor(() => loads == 1);
+            Assert.Equal(2, model.Codes.Count);
         }
 
         [Fact]

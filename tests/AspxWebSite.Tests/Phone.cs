@@ -32,13 +32,18 @@ namespace AspxWebSite.Tests
             Assert.True(Dispatcher.UI.Invoke(condition));
         }
 
-        // What the phone printed (message boxes, launched tasks) while a ran on the UI thread.
-        public static string Printed(Action a)
+        // What the phone printed (message boxes, launched tasks) while a ran on the UI thread, and
+        // after it until something was printed when wait is set.
+        public static string Printed(Action a, bool wait = false)
         {
             var printed = new StringWriter();
             var console = Console.Out;
             Console.SetOut(printed);
-            try { Dispatcher.UI.Invoke(a); }
+            try
+            {
+                Dispatcher.UI.Invoke(a);
+                if (wait) WaitFor(() => printed.ToString() != "");
+            }
             finally { Console.SetOut(console); }
             return printed.ToString();
         }
