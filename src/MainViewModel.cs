@@ -198,14 +198,14 @@ namespace AspxWebSite
         public event DataLoadedHander DataLoaded;
         void wc_DownloadStringCompleted(object sender, DownloadStringCompletedEventArgs e)
         {
-            XDocument doc = new XDocument();
-            RssCache cache = new RssCache();
             // A failed download leaves the list as it was.
             if (e.Error != null)
             {
                 MessageBox.Show("网络不可用～");
                 return;
             }
+            XDocument doc = new XDocument();
+            RssCache cache = new RssCache();
             // Removing the Atom default namespace lets Descendants("entry") and Element(...) match
             // by plain names; without it they find nothing.
             cache.Save(e.Result.Replace("xmlns=\"http://www.w3.org/2005/Atom\"", ""));
