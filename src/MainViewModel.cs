@@ -142,7 +142,7 @@ namespace AspxWebSite
         /// <summary>
         /// Checked when the view model is created and again by each LoadData.
         /// </summary>
-        public bool IsNetworkAvailable = NetCheck.IsAvailalbe();
+        public bool IsNetworkAvailable = NetCheck.IsAvailable();
         public CodeViewModel()
         {
             this.Codes = new ObservableCollection<CodeModel>();
@@ -156,7 +156,7 @@ namespace AspxWebSite
         /// </summary>
         public void LoadData()
         {
-            IsNetworkAvailable = NetCheck.IsAvailalbe();
+            IsNetworkAvailable = NetCheck.IsAvailable();
             if (IsNetworkAvailable)
             {
                 WebClient wc = new WebClient();
@@ -178,8 +178,8 @@ namespace AspxWebSite
             RssCache cache = new RssCache();
             var doc = cache.ReadXML();
             var index = 0;
-            var entrys = doc.Descendants("entry");
-            foreach (XElement entry in entrys)
+            var entries = doc.Descendants("entry");
+            foreach (XElement entry in entries)
             {
                 // Counter starts at 1. Url comes from the author's uri element, not an entry link;
                 // the summary gets four leading spaces as an indent.
@@ -194,8 +194,8 @@ namespace AspxWebSite
                 });
             }
         }
-        public delegate void DataLoadedHander();
-        public event DataLoadedHander DataLoaded;
+        public delegate void DataLoadedHandler();
+        public event DataLoadedHandler DataLoaded;
         void wc_DownloadStringCompleted(object sender, DownloadStringCompletedEventArgs e)
         {
             // A failed download leaves the list as it was.
@@ -211,11 +211,11 @@ namespace AspxWebSite
             cache.Save(e.Result.Replace("xmlns=\"http://www.w3.org/2005/Atom\"", ""));
             doc = cache.ReadXML();
             var index = 0;
-            var entrys = doc.Descendants("entry");
+            var entries = doc.Descendants("entry");
             // Cleared only after the parse succeeded, so the list stays as it was when saving or
             // reading throws.
             Codes.Clear();
-            foreach (XElement entry in entrys)
+            foreach (XElement entry in entries)
             {
                 Codes.Add(new CodeModel
                 {

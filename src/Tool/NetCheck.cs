@@ -8,7 +8,7 @@ namespace AspxWebSite.Tool
         /// Maps the current interface type to a yes/no; any type not listed below, including None,
         /// Unknown and Loopback, counts as no network.
         /// </summary>
-        public static bool IsAvailalbe()
+        public static bool IsAvailable()
         {
             var isNetAvailable = false;
             switch (NetworkInterface.NetworkInterfaceType)

@@ -22,11 +22,11 @@ namespace AspxWebSite.Tool
                 // leaves no cached feed at all.
                 if (store.FileExists(fileName)) store.DeleteFile(fileName);
                 XDocument doc = XDocument.Parse(content);
-                IsolatedStorageFileStream isotream = new IsolatedStorageFileStream(fileName, FileMode.Create, store);
-                StreamWriter writer = new StreamWriter(isotream);
+                IsolatedStorageFileStream isoStream = new IsolatedStorageFileStream(fileName, FileMode.Create, store);
+                StreamWriter writer = new StreamWriter(isoStream);
                 doc.Save(writer);
                 writer.Dispose();
-                isotream.Dispose();
+                isoStream.Dispose();
             }
         }
         public static bool IsExist()

@@ -86,7 +86,7 @@ namespace AspxWebSite.Tests
             foreach (var (type, available) in new[] { ("Ethernet", true), ("Wireless80211", true), ("MobileBroadbandGsm", true), ("None", false), ("Loopback", false), ("Unknown", false) })
             {
                 Environment.SetEnvironmentVariable("PHONE_NETWORK", type);
-                Assert.Equal(available, NetCheck.IsAvailalbe());
+                Assert.Equal(available, NetCheck.IsAvailable());
             }
             Environment.SetEnvironmentVariable("PHONE_NETWORK", null);
         }
