@@ -77,7 +77,7 @@ namespace AspxWebSite
 
         private void txtTel_Tap(object sender, GestureEventArgs e)
         {
-            Microsoft.Phone.Tasks.PhoneCallTask task = new PhoneCallTask();
+            PhoneCallTask task = new PhoneCallTask();
             task.DisplayName = "CodeSite";
             task.PhoneNumber = "4000000000";
             task.Show();

@@ -204,12 +204,11 @@ namespace AspxWebSite
                 MessageBox.Show("网络不可用～");
                 return;
             }
-            XDocument doc = new XDocument();
             RssCache cache = new RssCache();
             // Removing the Atom default namespace lets Descendants("entry") and Element(...) match
             // by plain names; without it they find nothing.
             cache.Save(e.Result.Replace("xmlns=\"http://www.w3.org/2005/Atom\"", ""));
-            doc = cache.ReadXML();
+            var doc = cache.ReadXML();
             var index = 0;
             var entries = doc.Descendants("entry");
             // Cleared only after the parse succeeded, so the list stays as it was when saving or

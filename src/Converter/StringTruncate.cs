@@ -14,7 +14,7 @@ namespace AspxWebSite.Converter
             string s = (string)value;
             if (s.Length > 100)
             {
-                return s = s.Substring(0, 100) + "...";
+                return s.Substring(0, 100) + "...";
             }
             return s;
         }
