@@ -71,7 +71,7 @@ namespace System.Windows
         private static object Create(XElement element, object root)
         {
             var ns = element.Name.NamespaceName;
-            var names = ns.StartsWith("clr-namespace:") ? new[] { ns.Substring(14).Split(';')[0] } : DefaultNamespaces;
+            var names = ns.StartsWith("clr-namespace:") ? new[] { ns.Substring("clr-namespace:".Length).Split(';')[0] } : DefaultNamespaces;
             var assemblies = new[] { typeof(XamlReader).Assembly, root.GetType().Assembly };
             var type = names.SelectMany(n => assemblies.Select(a => a.GetType(n + "." + element.Name.LocalName))).First(t => t != null);
             var created = Activator.CreateInstance(type);
